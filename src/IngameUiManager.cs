@@ -76,6 +76,7 @@ public class IngameUiManager : MonoBehaviour
 
 	public GameObject FoodActiveButton;
 	public GameObject Food;
+	public GameObject StarFishForAttack, BulletAttack;
 
 	//Enemy Attack Effect
 	public GameObject bloodEffect;
@@ -585,6 +586,12 @@ public class IngameUiManager : MonoBehaviour
 			}
 			break;
 
+		case "StarFishBtnPressed":
+			Instantiate (StarFishForAttack, player.transform.position, player.transform.rotation);
+			break;
+		case "GunBtnPressed":
+			Instantiate (BulletAttack, player.transform.position, player.transform.rotation);
+			break;
 		case "trayArrowBtnPressed":
 			SoundManager.instance.PlayOneShot(SoundManager.Sounds.BUTTON);
 

@@ -35,7 +35,7 @@ public class PlayerControl : MonoBehaviour
     public float Heli_fanRoatationValue;
 
     public Transform camTarget;
-    private CameraController CamScript;
+    private SmoothFollow CamScript;
 
     private int selectedMode;
     private float TargetAxis;
@@ -162,7 +162,7 @@ public class PlayerControl : MonoBehaviour
         thisTranfrom = transform;
         // init singleton instance
         instance = this;
-        CamScript = FindObjectOfType(typeof(CameraController)) as CameraController;
+        CamScript = FindObjectOfType(typeof(SmoothFollow)) as SmoothFollow;
         CamScript.target = camTarget;
 
         foreach (var item in engineSmokeParticles)

@@ -1,0 +1,1 @@
+public enum playerStates { idle, alive, dead, none }
