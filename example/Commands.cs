@@ -131,7 +131,8 @@ public static class Commands
         {
             case Text x: return " text \"" + x.text + "\"";
             case Image x: return " image(fill " + N(x.fillAmount) + ", colour " + N(x.color.r) + "/" + N(x.color.g) + "/" + N(x.color.b) + "/" + N(x.color.a)
-                + (x.sprite && x.sprite.name != c.name ? ", sprite " + x.sprite.name : "") + (x.enabled ? "" : ", disabled") + ")";
+                + (!x.sprite || x.sprite.name == c.name ? "" : x.sprite.name != "" ? ", sprite " + x.sprite.name
+                    : x.sprite.texture ? ", sprite " + x.sprite.texture.width + "x" + x.sprite.texture.height : ", sprite without texture") + (x.enabled ? "" : ", disabled") + ")";
             case Animator x:
                 var parts = new[] { x.enabled ? null : "disabled", x.LastTrigger == null ? null : "trigger " + x.LastTrigger, x.CurrentState == null ? null : "state " + x.CurrentState }
                     .Concat(x.Floats.Select(kv => kv.Key + " " + N(kv.Value))).Where(s => s != null);

@@ -53,7 +53,7 @@ public static class Scenes
         var ads = Add<GoogleMobileAdsDemoScript>("GoogleMobileAdsDemoScript");
         ads.bannerAdUnitId = "ca-app-pub-0000000000000000/0000000001";
         ads.interstitialAdUnitId = "ca-app-pub-0000000000000000/0000000002";
-        ads.rewardedAdUnitId = "ca-app-pub-0000000000000000/0000000003";
+        // No rewarded ad unit is set, so rewarded videos come from Unity Ads, which credits the +200.
     }
 
     static void Menu()

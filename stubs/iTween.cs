@@ -9,7 +9,7 @@ public class iTween : MonoBehaviour
     public enum EaseType { easeOutExpo, easeOutQuad, easeOutElastic, linear, spring }
     enum Kind { Value, Scale, ScaleFrom, Move }
 
-    Hashtable args; Kind kind; EaseType ease; bool local, started;
+    Hashtable args; Kind kind; EaseType ease; bool local, begun;
     float elapsed, delay, duration, fa, fb;
     Vector3 a, b;
 
@@ -66,7 +66,7 @@ public class iTween : MonoBehaviour
 
     void Begin()
     {
-        started = true;
+        begun = true;
         if (kind == Kind.Value) { fa = F(args["from"]); fb = F(args["to"]); }
         else if (kind != Kind.ScaleFrom) { a = Get(); b = Target(a, kind == Kind.Move ? "position" : "scale"); }
         float distance = kind == Kind.Value ? Math.Abs(fb - fa) : (b - a).magnitude;
@@ -77,7 +77,7 @@ public class iTween : MonoBehaviour
     {
         elapsed += Time.deltaTime;
         if (elapsed < delay) return;
-        if (!started) Begin();
+        if (!begun) Begin();
         float t = duration <= 0f ? 1f : Math.Min(1f, (elapsed - delay) / duration);
         float e = t >= 1f ? 1f : Ease(ease, t);
         float v = t >= 1f ? fb : fa + (fb - fa) * e;

@@ -347,7 +347,7 @@ namespace UnityEngine
 
     public class WWW
     {
-        static readonly HttpClient client = new HttpClient();
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         readonly Task<byte[]> request;
         string failure;
         public string url { get; }
@@ -360,7 +360,8 @@ namespace UnityEngine
             this.url = url;
             request = url.StartsWith("file:") ? Task.Run(() => File.ReadAllBytes(new Uri(url).LocalPath)) : client.GetByteArrayAsync(url);
         }
-        public bool isDone { get { return request.IsCompleted; } }
+        // The request is finished within the frame that asks, so a run does not depend on the machine's speed.
+        public bool isDone { get { try { request.Wait(); } catch (AggregateException) { } return true; } }
         public string error
         {
             get
