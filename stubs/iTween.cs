@@ -40,7 +40,7 @@ public class iTween : MonoBehaviour
         iTween t = target.AddComponent<iTween>();
         t.args = args; t.kind = kind;
         object e = args["easetype"];
-        t.ease = e is string s ? (EaseType)Enum.Parse(typeof(EaseType), s) : e is EaseType et ? et : EaseType.easeOutExpo;
+        t.ease = e is EaseType et ? et : EaseType.easeOutExpo;
         t.local = args["islocal"] is bool l && l;
         t.delay = args.ContainsKey("delay") ? F(args["delay"]) : 0f;
         return t;

@@ -1,11 +1,11 @@
 // Stand-in for Google Mobile Ads (GoogleMobileAds.Api): LoadAd with an ad unit id loads an ad, Show uses it up.
 namespace GoogleMobileAds.Api
 {
-    public enum AdPosition { Top, Bottom }
+    public enum AdPosition { Bottom }
 
     public class AdSize
     {
-        public static readonly AdSize Banner = new AdSize(), SmartBanner = new AdSize();
+        public static readonly AdSize SmartBanner = new AdSize();
     }
 
     public class AdRequest
@@ -21,7 +21,6 @@ namespace GoogleMobileAds.Api
         public BannerView(string adUnitId, AdSize adSize, AdPosition position) { this.adUnitId = adUnitId; this.position = position; }
         public void LoadAd(AdRequest request) { if (Ad.Loads(adUnitId, "banner")) Show(); }
         public void Show() { if (!shown) UnityEngine.Debug.Log("AdMob: banner shown at the " + position.ToString().ToLower()); shown = true; }
-        public void Hide() { if (shown) UnityEngine.Debug.Log("AdMob: banner hidden"); shown = false; }
         public void Destroy() { if (shown) UnityEngine.Debug.Log("AdMob: banner removed"); shown = false; }
     }
 

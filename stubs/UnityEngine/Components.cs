@@ -47,12 +47,11 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool mute, loop;
+        public bool mute;
         public bool isPlaying { get; private set; }
         public int OneShots { get; private set; }
         public string LastOneShot { get; private set; }
         public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip clip) { OneShots++; LastOneShot = clip ? clip.name : null; }
     }
 
@@ -73,7 +72,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60;
         public static Camera main { get { return GameObject.FindWithTag("MainCamera")?.GetComponent<Camera>(); } }
     }
 
@@ -87,10 +85,9 @@ namespace UnityEngine
     {
         public float startSize = 1, gravityModifier, duration = 5;
         public Color startColor = Color.white;
-        public int Emitted { get; private set; }
         float aliveUntil;
         internal override void OnActivated() { aliveUntil = Time.time + duration; }
-        public void Emit(int count) { Emitted += count; aliveUntil = Time.time + duration; }
+        public void Emit(int count) { aliveUntil = Time.time + duration; }
         // Alive until its duration has run out since it was enabled or last emitted.
         public bool IsAlive(bool withChildren = true)
         {
@@ -103,10 +100,8 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool useGravity = true, isKinematic;
-        public float mass = 1;
-        // A force is applied over one physics step of 0.02 s, as Unity's default ForceMode.Force.
-        public void AddForce(Vector3 force) { velocity += force * (0.02f / mass); }
-        public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force)); }
+        // A force in the body's own axes, applied over one physics step of 0.02 s (ForceMode.Force, mass 1).
+        public void AddRelativeForce(Vector3 force) { velocity += transform.TransformDirection(force) * 0.02f; }
         internal void Advance(float dt)
         {
             if (isKinematic) return;
@@ -115,10 +110,7 @@ namespace UnityEngine
         }
     }
 
-    public class Collider : Component
-    {
-        public bool enabled = true, isTrigger;
-    }
+    public class Collider : Component { }
 
     public class BoxCollider : Collider { }
 

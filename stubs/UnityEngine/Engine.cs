@@ -22,20 +22,16 @@ namespace UnityEngine
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;
-        internal string method;
-        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal float waitUntil;
-        internal bool done;
     }
 
     internal static class Engine
     {
         internal class Invocation { public MonoBehaviour owner; public string method; public float due, rate; }
-        internal class Delayed { public float due; public Object obj; }
 
         internal static List<GameObject> objects = new List<GameObject>();
         internal static List<Object> destroyQueue = new List<Object>();
-        internal static List<Delayed> delayed = new List<Delayed>();
         internal static List<Invocation> invokes = new List<Invocation>();
         internal static List<Coroutine> routines = new List<Coroutine>();
         internal static Dictionary<string, int> prefs = new Dictionary<string, int>();
@@ -90,7 +86,7 @@ namespace UnityEngine
             foreach (Transform child in go.transform) Propagate(child.gameObject, on, false);
         }
 
-        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine, string method)
+        internal static Coroutine StartRoutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (!owner.gameObject.activeInHierarchy)
@@ -98,8 +94,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, method = method };
-            co.stack.Push(routine);
+            var co = new Coroutine { owner = owner, routine = routine };
             routines.Add(co);
             Step(co);
             return co;
@@ -108,41 +103,29 @@ namespace UnityEngine
         // Runs a coroutine to its next yield and notes what it waits for.
         static void Step(Coroutine co)
         {
-            while (co.stack.Count > 0)
-            {
-                var top = co.stack.Peek();
-                bool more;
-                try { more = top.MoveNext(); }
-                catch (Exception e) { Log(e); more = false; co.stack.Clear(); }
-                if (!more) { co.stack.TryPop(out _); continue; }
-                if (top.Current is IEnumerator nested) { co.stack.Push(nested); continue; }
-                if (top.Current is WaitForSeconds w) co.waitUntil = Time.time + w.seconds;
-                return;
-            }
-            co.done = true;
-            routines.Remove(co);
+            bool more;
+            try { more = co.routine.MoveNext(); }
+            catch (Exception e) { Log(e); more = false; }
+            if (!more) routines.Remove(co);
+            else if (co.routine.Current is WaitForSeconds w) co.waitUntil = Time.time + w.seconds;
         }
         static bool Ready(Coroutine co)
         {
-            object y = co.stack.Peek().Current;
+            object y = co.routine.Current;
             if (y is WaitForSeconds) return Time.time >= co.waitUntil - 1e-4f;
             if (y is WWW www) return www.isDone;
-            if (y is Coroutine other) return other.done;
             return true;
         }
 
-        internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+        internal static Object Clone(Object original, Vector3 position, Quaternion rotation)
         {
             var source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
             var copy = CopyTree(source, map);
             copy.name = source.name + "(Clone)";
             foreach (var pair in map.Where(p => p.Key is Component && !(p.Key is Transform))) Repoint(pair.Value, map);
-            building = true;
-            copy.transform.SetParent(parent, false);
-            building = false;
-            if (position.HasValue) copy.transform.position = position.Value;
-            if (rotation.HasValue) copy.transform.rotation = rotation.Value;
+            copy.transform.position = position;
+            copy.transform.rotation = rotation;
             if (copy.activeInHierarchy) Propagate(copy, true);
             return map[original];
         }
@@ -223,17 +206,14 @@ namespace UnityEngine
 
         internal static void Frame(float seconds)
         {
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += seconds;
             Time.timeSinceLevelLoad += Time.deltaTime;
-            Time.frameCount++;
             var scripts = objects.SelectMany(g => g.comps.OfType<MonoBehaviour>()).ToList();
             foreach (var s in scripts.Where(s => s.live && !s.started))
             {
                 s.started = true;
-                if (Message(s, "Start") is IEnumerator e) StartRoutine(s, e, null);
+                if (Message(s, "Start") is IEnumerator e) StartRoutine(s, e);
             }
             foreach (var s in scripts) if (s.live && s) Message(s, "Update");
             foreach (var inv in invokes.ToList())
@@ -247,7 +227,6 @@ namespace UnityEngine
             foreach (var s in scripts) if (s.live && s) Message(s, "LateUpdate");
             foreach (var body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<Rigidbody>()).ToList())
                 body.Advance(Time.deltaTime);
-            foreach (var d in delayed.Where(d => Time.time >= d.due).ToList()) { delayed.Remove(d); destroyQueue.Add(d.obj); }
             while (destroyQueue.Count > 0)
             {
                 var batch = destroyQueue.ToList();
@@ -276,9 +255,9 @@ namespace UnityEngine
         internal static void Reset()
         {
             foreach (var go in objects) { go.destroyed = true; go.comps.ForEach(c => c.destroyed = true); }
-            objects.Clear(); destroyQueue.Clear(); delayed.Clear(); invokes.Clear(); routines.Clear(); prefs.Clear();
+            objects.Clear(); destroyQueue.Clear(); invokes.Clear(); routines.Clear(); prefs.Clear();
             pendingScene = null; sceneName = ""; quit = false; building = false;
-            Time.timeScale = 1; Time.time = Time.unscaledTime = Time.timeSinceLevelLoad = Time.deltaTime = 0; Time.frameCount = 0;
+            Time.timeScale = 1; Time.time = Time.timeSinceLevelLoad = Time.deltaTime = 0;
             Input.acceleration = Vector3.zero;
         }
     }
@@ -286,11 +265,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static float timeSinceLevelLoad { get; internal set; }
-        public static int frameCount { get; internal set; }
         public static float timeScale { get; set; } = 1;
     }
 
@@ -314,13 +290,11 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) { return Engine.prefs.TryGetValue(key, out int v) ? v : defaultValue; }
         public static void SetInt(string key, int value) { Engine.prefs[key] = value; }
         public static bool HasKey(string key) { return Engine.prefs.ContainsKey(key); }
-        public static void DeleteAll() { Engine.prefs.Clear(); }
     }
 
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
