@@ -187,7 +187,7 @@ namespace UnityEngine
             if (obj is GameObject go)
             {
                 foreach (Transform child in go.transform) DestroyNow(child.gameObject);
-                if (go.activeInHierarchy) foreach (var c in go.comps.ToList()) Deactivate(c);
+                foreach (var c in go.comps.ToList()) Deactivate(c);
                 foreach (var c in go.comps.ToList()) { if (c is MonoBehaviour && c.awoken) Message(c, "OnDestroy"); c.destroyed = true; }
                 if (go.transform.parentT != null) go.transform.parentT.children.Remove(go.transform);
                 go.destroyed = true;
@@ -200,8 +200,6 @@ namespace UnityEngine
                 c.gameObject.comps.Remove(c);
                 c.destroyed = true;
             }
-            invokes.RemoveAll(i => !i.owner);
-            routines.RemoveAll(r => !r.owner);
         }
 
         internal static void Frame(float seconds)
@@ -215,16 +213,16 @@ namespace UnityEngine
                 s.started = true;
                 if (Message(s, "Start") is IEnumerator e) StartRoutine(s, e);
             }
-            foreach (var s in scripts) if (s.live && s) Message(s, "Update");
+            foreach (var s in scripts) if (s.live) Message(s, "Update");
             foreach (var inv in invokes.ToList())
             {
                 if (!invokes.Contains(inv) || Time.time < inv.due - 1e-4f) continue;
                 if (inv.rate > 0) inv.due += inv.rate; else invokes.Remove(inv);
-                if (inv.owner) Call(inv.owner, FindMethod(inv.owner.GetType(), inv.method), null);
+                Call(inv.owner, FindMethod(inv.owner.GetType(), inv.method), null);
             }
             foreach (var co in routines.ToList())
-                if (routines.Contains(co) && co.owner && Ready(co)) Step(co);
-            foreach (var s in scripts) if (s.live && s) Message(s, "LateUpdate");
+                if (routines.Contains(co) && Ready(co)) Step(co);
+            foreach (var s in scripts) if (s.live) Message(s, "LateUpdate");
             foreach (var body in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.comps.OfType<Rigidbody>()).ToList())
                 body.Advance(Time.deltaTime);
             while (destroyQueue.Count > 0)
@@ -234,6 +232,9 @@ namespace UnityEngine
                 batch.ForEach(DestroyNow);
             }
             if (pendingScene != null) LoadNow();
+            // Objects are destroyed only here, so Invoke and coroutines of destroyed scripts are dropped once a frame.
+            invokes.RemoveAll(i => !i.owner);
+            routines.RemoveAll(r => !r.owner);
         }
 
         static void LoadNow()

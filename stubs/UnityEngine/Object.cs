@@ -69,7 +69,6 @@ namespace UnityEngine
             Engine.objects.Add(this);
             foreach (var t in components.Where(t => !typeof(Transform).IsAssignableFrom(t))) AddComponent(t);
         }
-        internal GameObject(bool bare) { }
 
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return active; } }
