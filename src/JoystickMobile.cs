@@ -11,7 +11,8 @@ public class JoystickMobile : MonoBehaviour, IDragHandler, IPointerUpHandler
     {
         Vector2 offset = Vector2.ClampMagnitude(eventData.position - (Vector2)transform.position, radius);
         transform.GetChild(0).position = transform.position + (Vector3)offset;
-        delta = offset / radius;
+        // PlayerControl negates x, so a drag to the right gives a negative delta.x.
+        delta = new Vector2(-offset.x, offset.y) / radius;
     }
 
     public void OnPointerUp(PointerEventData eventData)

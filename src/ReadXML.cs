@@ -171,6 +171,7 @@ public class ReadXML : MonoBehaviour
             TextAsset a = (TextAsset)Resources.Load("ixlador");
             xmlDoc.LoadXml(a.text);
             Debug.Log("Loading Successful from local");
+            readDataToVariables();
         }
         catch (XmlException e)
         {

@@ -71,6 +71,7 @@ public class UpgradeScript : MonoBehaviour
 			// assigned.
 			downloadNowBtn.sprite = Sprite.Create(ReadXML.imgdownloadnow, new Rect(downloadNowBtn.sprite.rect), downloadNowBtn.sprite.pivot);
 		}
+		checkLocks();
 	}
 
 	public void UpdateCoin(){

@@ -40,7 +40,7 @@ public class iTween : MonoBehaviour
         iTween t = target.AddComponent<iTween>();
         t.args = args; t.kind = kind;
         object e = args["easetype"];
-        t.ease = e is EaseType et ? et : EaseType.easeOutExpo;
+        t.ease = e is EaseType et ? et : kind == Kind.Value ? EaseType.linear : EaseType.easeOutExpo;
         t.local = args["islocal"] is bool l && l;
         t.delay = args.ContainsKey("delay") ? F(args["delay"]) : 0f;
         return t;
@@ -64,14 +64,21 @@ public class iTween : MonoBehaviour
         else transform.position = v;
     }
 
+    // A scale or move tween that starts running drops the one of its type already running on the object.
     void Begin()
     {
         begun = true;
+        if (kind != Kind.Value)
+            foreach (iTween o in GetComponents<iTween>())
+                if (o != this && o.begun && o.enabled && o.kind != Kind.Value && (o.kind == Kind.Move) == (kind == Kind.Move)) { o.enabled = false; Destroy(o); }
         if (kind == Kind.Value) { fa = F(args["from"]); fb = F(args["to"]); }
         else if (kind != Kind.ScaleFrom) { a = Get(); b = Target(a, kind == Kind.Move ? "position" : "scale"); }
         float distance = kind == Kind.Value ? Math.Abs(fb - fa) : (b - a).magnitude;
         duration = args.ContainsKey("speed") ? distance / F(args["speed"]) : args.ContainsKey("time") ? F(args["time"]) : 1f;
     }
+
+    // The delay runs from Start; deactivating the object during it ends the tween, as it ends a coroutine.
+    void OnDisable() { if (started && !begun && delay > 0f) Destroy(this); }
 
     void Update()
     {

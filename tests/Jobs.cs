@@ -125,7 +125,9 @@ public class Jobs : Game
     public void Job09_BrowseCharacters()
     {
         Load("Upgrade");
-        R("wait 0.1", "click UpgradeScript onButtonClick rightArrow");
+        R("wait 0.1");
+        Assert.Equal(("Free", "10"), (Txt("truckPriceText"), Ons("upgradeUI[1] upgradeUI[2]")));
+        R("click UpgradeScript onButtonClick rightArrow");
         Assert.Equal("110101", Ons("arrowBtn[0] arrowBtn[1] truckModel[0] truckModel[1] truckInfo[0] truckInfo[1]"));
         Assert.Equal("1000", Txt("truckPriceText"));
         R("click UpgradeScript onButtonClick leftArrow");
@@ -150,6 +152,9 @@ public class Jobs : Game
         Assert.Equal("TotalCoins=4000 TruckId4=1 TruckID=1", Keys("TotalCoins TruckId4 TruckID"));
         Assert.Equal("Not Enough Coin!", Txt("NEC"));
         Assert.Equal(1, C<AudioSource>("NECSound").OneShots);
+        Load("Upgrade");
+        R("wait 0.1");
+        Assert.Equal(("Purchased", "10"), (Txt("truckPriceText"), Ons("upgradeUI[1] upgradeUI[2]")));
     }
 
     [Fact]
@@ -264,7 +269,7 @@ public class Jobs : Game
         Assert.Equal(("Tray", -1f), (C<Animator>("Tray").CurrentState, O("TrayArrowBtn").transform.localScale.x));
         R("wait 1");
         Assert.Equal(0.9f, Fill, 3);
-        Assert.InRange(C<Image>("SwimBtn").fillAmount, 0.6f, 0.85f);
+        Assert.InRange(C<Image>("SwimBtn").fillAmount, 0.18f, 0.22f);
         R("wait 2.5");
         Assert.Equal(0f, C<Image>("blackBg").color.a);
     }
@@ -274,7 +279,9 @@ public class Jobs : Game
     {
         Play();
         var p = O("Player").transform;
-        float z = p.position.z;
+        float x = p.position.x, z = p.position.z;
+        R("drag 200 100", "wait 1");
+        Assert.True(p.position.x > x + 10);
         R("drag 100 200", "wait 1");
         Assert.True(p.position.z > z + 10);
         Assert.Equal(1f, Diver.GetFloat("YVal"));
@@ -301,7 +308,7 @@ public class Jobs : Game
         R("click IngameUiManager increaseSwimSpeed", "click IngameUiManager increaseSwimSpeed", "wait 1");
         Assert.Single(Diver.Triggers, "SpeedSwim");
         Assert.True(Pos("Player").z > z + 5);
-        Assert.InRange(C<Image>("SwimBtn").fillAmount, 0.6f, 0.85f);
+        Assert.InRange(C<Image>("SwimBtn").fillAmount, 0.18f, 0.22f);
     }
 
     [Fact]
@@ -411,7 +418,7 @@ public class Jobs : Game
         R("enter Player LightCollect", "wait 10");
         Assert.Equal("700", Txt("ingameScoreText"));
         Assert.Equal("101", Ons(lights));
-        Assert.InRange(C<Image>("LightBtn").fillAmount, 0.08f, 0.12f);
+        Assert.InRange(C<Image>("LightBtn").fillAmount, 0.65f, 0.69f);
         R("click IngameUiManager FlashLightOnFunc");
         Assert.Equal("010", Ons(lights));
         R("click IngameUiManager FlashLightOffFunc");

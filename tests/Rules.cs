@@ -91,13 +91,14 @@ public class Rules : Game
     [Theory, InlineData("0", 0), InlineData("1", 1)]
     public void UnlockModeOfRateUs(string unlockMode, int locked)
     {
-        ReadXML.rateme_id = unlockMode;
         Load("Upgrade");
+        ReadXML.rateme_id = unlockMode;
         R("wait 0.1", "click RewardsBtn Click", "click SharePopUpAnimation onBtnClick rate Us");
         Assert.Equal(locked, P("TruckId1"));
     }
 
-    [Theory, InlineData(true, "server", "10", "Like the dive? Rate us! (promo server)"), InlineData(false, "local", "00", "If you like our game, Please Rate Us!!")]
+    // Offline the local file's values are handed on as the server's are, but no image is loaded.
+    [Theory, InlineData(true, "server", "10", "Like the dive? Rate us! (promo server)"), InlineData(false, "local", "00", "Like the dive? Rate us! (local promo file)")]
     public void PromoServerVersusLocalFallback(bool server, string source, string popups, string rateText)
     {
         if (server) Server();
@@ -106,19 +107,25 @@ public class Rules : Game
         Assert.Equal(popups, Ons("CrossPopUp LoadingPopUp"));
         R("click SplashScript StartGame false", "wait 1", "click MenuUi buttoClick TapToContinue", "wait 1.5");
         Assert.Equal(rateText, Txt("rateme_text"));
+        R("click UpgradeScript onButtonClick downloadOtherGame", "click RewardsBtn Click", "click SharePopUpAnimation onBtnClick rate Us");
+        Assert.Contains("OpenURL: https://www.studio-promo.example/games/2", Log);
+        Assert.Equal((0, server), (P("TruckId1"), ReadXML.imgdownloadnow != null));
     }
 
     [Fact]
     public void PauseFreezesTime()
     {
         Play();
+        R("click IngameUiManager OnButtonClick PauseBtn", "wait 0.5", "click Pause Resume", "wait 1");
+        R("click IngameUiManager OnButtonClick PauseBtn", "wait 2", "click Pause Resume", "wait 1");
+        Assert.Equal((1f, false), (Time.timeScale, On("Pause")));
         R("click IngameUiManager OnButtonClick PauseBtn", "drag 100 200", "wait 2");
         var z = Pos("Player").z;
         R("wait 10");
         Assert.Equal(0.9f, Fill, 3);
         Assert.Equal(z, Pos("Player").z);
         R("click Pause Resume", "wait 5.5");
-        Assert.Equal(0.8f, Fill, 3);
+        Assert.Equal(0.7f, Fill, 3);
         Assert.True(Pos("Player").z > z + 10);
     }
 }
