@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using UnityEngine.Advertisements;
+using GoogleMobileAds.Api;
 
 public class IngameUiManager : MonoBehaviour 
 {
@@ -115,6 +116,7 @@ public class IngameUiManager : MonoBehaviour
 		Bonus = ingameScore;
 		if (GoogleMobileAdsDemoScript.instance) {			
 			GoogleMobileAdsDemoScript.instance.bannerView.Destroy ();
+			GoogleMobileAdsDemoScript.instance.rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
 		}
 		HelpUi = GameObject.FindWithTag ("HelpUi");
 		TiltPop = GameObject.FindWithTag ("Tilt");
@@ -245,7 +247,18 @@ public class IngameUiManager : MonoBehaviour
 		{
 			GoogleMobileAdsDemoScript.instance.ShowRewardBasedVideo ();
 			GoogleMobileAdsDemoScript.instance.RequestRewardBasedVideo ();
-			VideoSuccess();
+		}
+	}
+
+	void HandleRewardBasedVideoRewarded (object sender, Reward args)
+	{
+		VideoSuccess();
+	}
+
+	void OnDestroy()
+	{
+		if (GoogleMobileAdsDemoScript.instance) {
+			GoogleMobileAdsDemoScript.instance.rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
 		}
 	}
 
@@ -336,8 +349,6 @@ public class IngameUiManager : MonoBehaviour
 
 		if (speedSwim) 
 		{
-			Time.timeScale =1f;
-			Help.SetActive (false);
 			player.GetComponent<PlayerControl>().controller.Move( player.transform.forward*swimSpeedValue * Time.deltaTime);
 		}
 		if (Back) 
@@ -385,6 +396,8 @@ public class IngameUiManager : MonoBehaviour
 			Hashtable hash2 = iTween.Hash ("from", 0, "to", 1, "delay", 0.1, "time", playerReloadTime [playerNo], "onupdate", "swimSpeedReload");
 			iTween.ValueTo (gameObject, hash2);
 			speedSwim = true;
+			Time.timeScale =1f;
+			Help.SetActive (false);
 		}
 	}
 
@@ -392,9 +405,9 @@ public class IngameUiManager : MonoBehaviour
 	{
 	}
 
-	void descreaseSwimSpeed(int newValue)
+	void descreaseSwimSpeed(float newValue)
 	{
-		swimSpeedValue = newValue;
+		swimSpeedValue = (int)newValue;
 		if (newValue == 0) {
 			speedSwim = false;
 		}
@@ -416,7 +429,8 @@ public class IngameUiManager : MonoBehaviour
 		BgAudio1.SetActive (false);
 		BgAudio2.SetActive (false);
 		if (btnclick != IngameState.levelFailState) {	
-			PlayerPrefs.SetInt (GameEnums.TotalLevelUnlocked, (GameEnums.currentLevel + 1));	
+			if (PlayerPrefs.GetInt (GameEnums.TotalLevelUnlocked) < GameEnums.currentLevel + 1)
+				PlayerPrefs.SetInt (GameEnums.TotalLevelUnlocked, (GameEnums.currentLevel + 1));	
 
 			Debug.Log ("Total Level Open: " + PlayerPrefs.GetInt (GameEnums.TotalLevelUnlocked));
 			Debug.Log ("activate finish menu true>>>");

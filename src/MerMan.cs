@@ -20,7 +20,8 @@ public class MerMan : MonoBehaviour
         {
             float step = speed * Time.deltaTime;
             transform.position = Vector3.MoveTowards(transform.position, IngameUiManager.instance.player.transform.position, step);
-            Invoke("stopMoveMerMan", 3f);
+            if (!IsInvoking("stopMoveMerMan"))
+                Invoke("stopMoveMerMan", 3f);
         }
 
         if (count == 3)

@@ -273,7 +273,7 @@ public class PlayerControl : MonoBehaviour
         thisTranfrom.rotation = Quaternion.Slerp(thisTranfrom.rotation, Rotans, Time.deltaTime);
 
 
-        Vector3 movement = thisTranfrom.right * SmoothHorizontal1Value * HorizontalSpeed;
+        Vector3 movement = thisTranfrom.right * SmoothHorizontal1Value * HorizontalSpeed * Time.deltaTime * Application.targetFrameRate;
         movement = movement + thisTranfrom.forward * smoothVertical1Value * VerticalSpeed * Time.deltaTime * 50;
         SmoothRotationValue = Mathf.Lerp(SmoothRotationValue, SmoothHorizontal2Value * 2f, Time.deltaTime * 50);
         thisTranfrom.RotateAround(thisTranfrom.position + Vector3.up * 10, Vector3.up, SmoothRotationValue * (2f));

@@ -88,6 +88,8 @@ public class ReadXML : MonoBehaviour
             else
             {
                 LoadingPopUp.SetActive(false);
+                LoadLocalXML();
+                yield break;
             }
             StartCoroutine("loadImg");
             StartCoroutine("loadImgDownloadNow");
@@ -106,7 +108,7 @@ public class ReadXML : MonoBehaviour
         {
             
             myRect = new Rect(crossImageSprite.sprite.rect.x, crossImageSprite.sprite.rect.y , img.width, img.height);
-            crossImageSprite.sprite = Sprite.Create(img, myRect, crossImageSprite.sprite.pivot);
+            crossImageSprite.sprite = Sprite.Create(img, myRect, crossImageSprite.sprite.pivot / crossImageSprite.sprite.rect.size);
             onlyonce = true;
         }
 
@@ -114,7 +116,7 @@ public class ReadXML : MonoBehaviour
         {
             if (donwloadNowImageSprite)
             {
-                donwloadNowImageSprite.sprite = Sprite.Create(imgdownloadnow, new Rect(donwloadNowImageSprite.sprite.rect), donwloadNowImageSprite.sprite.pivot);
+                donwloadNowImageSprite.sprite = Sprite.Create(imgdownloadnow, new Rect(donwloadNowImageSprite.sprite.rect), donwloadNowImageSprite.sprite.pivot / donwloadNowImageSprite.sprite.rect.size);
             }
             onlyonceagain = true;
         }

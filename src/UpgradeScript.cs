@@ -69,7 +69,7 @@ public class UpgradeScript : MonoBehaviour
 		if(downloadNowBtn){
 			// Keeps the button's current rect and pivot, so the button needs a sprite already
 			// assigned.
-			downloadNowBtn.sprite = Sprite.Create(ReadXML.imgdownloadnow, new Rect(downloadNowBtn.sprite.rect), downloadNowBtn.sprite.pivot);
+			downloadNowBtn.sprite = Sprite.Create(ReadXML.imgdownloadnow, new Rect(downloadNowBtn.sprite.rect), downloadNowBtn.sprite.pivot / downloadNowBtn.sprite.rect.size);
 		}
 		checkLocks();
 	}

@@ -96,20 +96,20 @@ public class levelCompleteScript : MonoBehaviour
     /// Start also calls this directly with the final score, so the equality check passes and the
     /// total-coin count starts right then.
     /// </summary>
-    void ingameScoreDisplay(int newValue)
+    void ingameScoreDisplay(float newValue)
     {
         Debug.Log("Yes In Score");
-        scoreText.text = newValue.ToString();
+        scoreText.text = ((int)newValue).ToString();
         if (newValue == IngameUiManager.instance.ingameScore)
         {
             iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", PlayerPrefs.GetInt(GameManager.instance.TotalCoins), "time", 2,
                                                  "onupdatetarget", gameObject, "onupdate", "totalScoreDisplay", "easetype", iTween.EaseType.easeOutQuad));
         }
     }
-    void totalScoreDisplay(int newValue)
+    void totalScoreDisplay(float newValue)
     {
         Debug.Log("Yes In totalScore");
-        totalScoreText.text = newValue.ToString();
+        totalScoreText.text = ((int)newValue).ToString();
         // The buttons appear only when the count equals the saved total, which is read again on
         // every update.
         if (newValue == PlayerPrefs.GetInt(GameManager.instance.TotalCoins))

@@ -309,6 +309,9 @@ public class Jobs : Game
         Assert.Single(Diver.Triggers, "SpeedSwim");
         Assert.True(Pos("Player").z > z + 5);
         Assert.InRange(C<Image>("SwimBtn").fillAmount, 0.18f, 0.22f);
+        // A pause during the boost holds.
+        R("click IngameUiManager OnButtonClick PauseBtn", "wait 2");
+        Assert.Equal(0f, Time.timeScale);
     }
 
     [Fact]
@@ -449,6 +452,8 @@ public class Jobs : Game
         R("exit Player HelpBooster");
         Assert.Equal((0.5f, true), (Time.timeScale, On("Help")));
         R("wait 4.5");
+        Assert.Equal((1f, false), (Time.timeScale, On("Help")));
+        R("exit Player HelpBooster", "click IngameUiManager increaseSwimSpeed");
         Assert.Equal((1f, false), (Time.timeScale, On("Help")));
     }
 

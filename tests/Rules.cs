@@ -113,6 +113,38 @@ public class Rules : Game
     }
 
     [Fact]
+    public void PromoServerErrorFallsBackToLocal()
+    {
+        System.Environment.SetEnvironmentVariable("UNITY_WWW_BASE", "file:///no-promo-server");
+        R("wait 1");
+        Assert.Contains("Loading Successful from local", Log);
+        Assert.Equal(("00", "Like the dive? Rate us! (local promo file)"), (Ons("CrossPopUp LoadingPopUp"), ReadXML.rateme_text));
+    }
+
+    [Fact]
+    public void ReplayKeepsLaterLevelsUnlocked()
+    {
+        Play();
+        PlayerPrefs.SetInt("TotalLevelUnlocked", 5);
+        R("enter Player Gold");
+        Assert.Equal(5, P("TotalLevelUnlocked"));
+    }
+
+    // A hit starts a 3 s chase that ends with the hits reset; later hits count from one again.
+    [Fact]
+    public void MermanHitsCountAgainAfterChaseEnds()
+    {
+        Play();
+        R("click IngameUiManager OnButtonClick StarFishBtnPressed", "enter MerMan StarFishForAttack(Clone)", "wait 3.5");
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.NotNull(GameObject.Find("MerMan"));
+            R("click IngameUiManager OnButtonClick GunBtnPressed", "enter MerMan BulletAttack(Clone)", "wait 0.5");
+        }
+        Assert.Null(GameObject.Find("MerMan"));
+    }
+
+    [Fact]
     public void PauseFreezesTime()
     {
         Play();

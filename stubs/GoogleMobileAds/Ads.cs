@@ -1,4 +1,5 @@
-// Stand-in for Google Mobile Ads (GoogleMobileAds.Api): LoadAd with an ad unit id loads an ad, Show uses it up.
+// Stand-in for Google Mobile Ads (GoogleMobileAds.Api): LoadAd with an ad unit id loads an ad, Show uses it up;
+// a rewarded video shown is watched to the end and rewards.
 namespace GoogleMobileAds.Api
 {
     public enum AdPosition { Bottom }
@@ -39,9 +40,19 @@ namespace GoogleMobileAds.Api
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
         bool loaded;
         public void LoadAd(AdRequest request, string adUnitId) { loaded = Ad.Loads(adUnitId, "rewarded video"); }
+        public event System.EventHandler<Reward> OnAdRewarded;
         public bool IsLoaded() { return loaded; }
-        public void Show() { if (loaded) UnityEngine.Debug.Log("AdMob: rewarded video shown"); loaded = false; }
+        // A video shown is watched to the end, so it rewards.
+        public void Show()
+        {
+            if (!loaded) return;
+            loaded = false;
+            UnityEngine.Debug.Log("AdMob: rewarded video shown");
+            OnAdRewarded?.Invoke(this, new Reward());
+        }
     }
+
+    public class Reward : System.EventArgs { }
 
     static class Ad
     {
