@@ -622,11 +622,11 @@ public class IngameUiManager : MonoBehaviour
 		}
 	}
 	
-	public void showNotification (string index)
+	public void showNotification (string message)
 	{
 		print ("notification");
-		if (index != "gameStartText") {
-			notificationText.text = index;
+		if (message != "gameStartText") {
+			notificationText.text = message;
 		}
 
 		showTray ();
@@ -672,7 +672,7 @@ public class IngameUiManager : MonoBehaviour
 
 	public bool IncreasedValue;
 
-	void showLight(float newValue1)
+	void showLight(float newValue)
 	{
 		if (IncreasedValue )
 		{
@@ -682,8 +682,8 @@ public class IngameUiManager : MonoBehaviour
 			IncreasedValue = false;
 		}
 		
-		LightBtn.GetComponent< Image > ().fillAmount = newValue1;
-		if (newValue1 == 0.0f) 
+		LightBtn.GetComponent< Image > ().fillAmount = newValue;
+		if (newValue == 0.0f) 
 		{
 			
 			PlayerControl.instance.FlashLight.SetActive (false);

@@ -9,8 +9,8 @@ public class LoadingScript : MonoBehaviour {
 
     public GameObject fillBar, truck;
     public Text loadingPercentage;
-    int temp, temp1;
-    float tempTruckPos;
+    int loadedPercent, truckPercent;
+    float truckStartX;
     bool onlyOnce;
 
 	// Use this for initialization
@@ -21,22 +21,22 @@ public class LoadingScript : MonoBehaviour {
         iTween.ValueTo(gameObject, iTween.Hash("from", 0, "to", 1, "time", 4,
                                               "onupdatetarget", gameObject, "onupdate", "loaderFilling", "easetype", iTween.EaseType.easeOutQuad));
        
-        tempTruckPos = truck.transform.localPosition.x;
+        truckStartX = truck.transform.localPosition.x;
     }
 	
 	void loaderFilling (float newValue) {
         
         fillBar.GetComponent<Image>().fillAmount = newValue;
-        temp = (int)(newValue * 100);
-        loadingPercentage.text = string.Empty + temp.ToString() + "%";
+        loadedPercent = (int)(newValue * 100);
+        loadingPercentage.text = loadedPercent + "%";
 	}
     void truckRunning(float newValue) {
-        temp1 = (int)(newValue * 100);
+        truckPercent = (int)(newValue * 100);
         // The truck moves 3.7 units per percent, so at 100% it is 370 units right of its start.
-        truck.transform.localPosition = new Vector3(tempTruckPos+ temp1*3.7f, truck.transform.localPosition.y, truck.transform.localPosition.z);
+        truck.transform.localPosition = new Vector3(truckStartX+ truckPercent*3.7f, truck.transform.localPosition.y, truck.transform.localPosition.z);
         // The load starts once progress passes 90, while the 4 s bar may still be filling.
         // onlyOnce keeps later updates from starting it again.
-        if (temp1 > 90 && !onlyOnce)
+        if (truckPercent > 90 && !onlyOnce)
         {
             // The scene name uses the zero-based index, so level 1 loads "level0".
             GameManager.instance.StartCoroutine(GameManager.instance.changeScene("level" + LevelSelectionScript.levelIndexNo));

@@ -267,10 +267,10 @@ public class PlayerControl : MonoBehaviour
         SmoothHorizontal1Value = Mathf.Lerp(SmoothHorizontal1Value, horizontal1, Time.deltaTime * smoothLerpVal);
         RemapVertical2 = Mathf.Lerp(RemapVertical2, Vertical2, Time.deltaTime * smoothLerpVal);
 
-        float dests = ExtensionMethods.Remap(RemapVertical2, -1, 1, bendXAngle, -bendXAngle);
+        float pitch = ExtensionMethods.Remap(RemapVertical2, -1, 1, bendXAngle, -bendXAngle);
 
-        Quaternion Rotans = Quaternion.Euler(new Vector3(dests, thisTranfrom.eulerAngles.y, thisTranfrom.eulerAngles.z));
-        thisTranfrom.rotation = Quaternion.Slerp(thisTranfrom.rotation, Rotans, Time.deltaTime);
+        Quaternion targetRotation = Quaternion.Euler(new Vector3(pitch, thisTranfrom.eulerAngles.y, thisTranfrom.eulerAngles.z));
+        thisTranfrom.rotation = Quaternion.Slerp(thisTranfrom.rotation, targetRotation, Time.deltaTime);
 
 
         Vector3 movement = thisTranfrom.right * SmoothHorizontal1Value * HorizontalSpeed * Time.deltaTime * Application.targetFrameRate;

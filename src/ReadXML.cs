@@ -170,8 +170,8 @@ public class ReadXML : MonoBehaviour
         {
             xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            TextAsset a = (TextAsset)Resources.Load("ixlador");
-            xmlDoc.LoadXml(a.text);
+            TextAsset localXml = (TextAsset)Resources.Load("ixlador");
+            xmlDoc.LoadXml(localXml.text);
             Debug.Log("Loading Successful from local");
             readDataToVariables();
         }

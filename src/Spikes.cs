@@ -3,8 +3,8 @@ using UnityEngine;
 public class Spikes : MonoBehaviour {
     public float movespeed;
     public float time;
-    bool down1;
-    bool up1 = true;
+    bool movingDown;
+    bool movingUp = true;
     bool onlyonce=true;
     bool once=true;
 	// Use this for initialization
@@ -12,20 +12,20 @@ public class Spikes : MonoBehaviour {
         transform.Translate(Vector3.up);	
 	}
     void up() {
-        down1 = true;
-        up1 = false;
+        movingDown = true;
+        movingUp = false;
         once = true;
     }
     void down()
     {
-        down1 = false;
-        up1 = true;
+        movingDown = false;
+        movingUp = true;
         onlyonce = true;
     }
 
 	// Update is called once per frame
 	void Update () {
-        if (up1)
+        if (movingUp)
         {
             transform.Translate(movespeed * Time.deltaTime * Vector3.up);
             if (onlyonce)
@@ -34,7 +34,7 @@ public class Spikes : MonoBehaviour {
                 onlyonce = false;
             }
         }
-        if (down1)
+        if (movingDown)
         {
             transform.Translate(movespeed * Time.deltaTime * Vector3.down);
             if (once)
