@@ -276,7 +276,7 @@ public class IngameUiManager : MonoBehaviour
 		BgAudio2.SetActive (false);
 		healthFillBar.fillAmount = 1f;
 		enableIngameUI2();
-		instance.player.transform.GetChild(0).GetComponent<Animator>().applyRootMotion = false;
+		player.transform.GetChild(0).GetComponent<Animator>().applyRootMotion = false;
 		player.transform.GetChild(0).gameObject.SetActive(true);
 		player.transform.GetChild(1).gameObject.SetActive(false);
 		mainfail = true;
@@ -569,7 +569,7 @@ public class IngameUiManager : MonoBehaviour
 			BgAudio2.SetActive (true);
 			SoundManager.instance.PlayOneShot(SoundManager.Sounds.BUTTON);
 			btnclick = IngameState.ingameState;
-				Application.LoadLevel ("level" + (LevelSelectionScript.levelIndexNo).ToString ());
+				Application.LoadLevel ("level" + LevelSelectionScript.levelIndexNo);
 			break;
 		case "HomeBtn":
 			BgAudio1.SetActive (true);

@@ -53,7 +53,7 @@ public class LevelFailScript : MonoBehaviour
         }
     }
     public void showLevelfailedText(string text) {
-        levelFailedText.text = string.Empty + text;
+        levelFailedText.text = text;
     }
    
 }

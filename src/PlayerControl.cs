@@ -162,7 +162,7 @@ public class PlayerControl : MonoBehaviour
         thisTranfrom = transform;
         // init singleton instance
         instance = this;
-        CamScript = FindObjectOfType(typeof(SmoothFollow)) as SmoothFollow;
+        CamScript = FindObjectOfType<SmoothFollow>();
         CamScript.target = camTarget;
 
         foreach (var item in engineSmokeParticles)
@@ -276,7 +276,7 @@ public class PlayerControl : MonoBehaviour
         Vector3 movement = thisTranfrom.right * SmoothHorizontal1Value * HorizontalSpeed * Time.deltaTime * Application.targetFrameRate;
         movement = movement + thisTranfrom.forward * smoothVertical1Value * VerticalSpeed * Time.deltaTime * 50;
         SmoothRotationValue = Mathf.Lerp(SmoothRotationValue, SmoothHorizontal2Value * 2f, Time.deltaTime * 50);
-        thisTranfrom.RotateAround(thisTranfrom.position + Vector3.up * 10, Vector3.up, SmoothRotationValue * (2f));
+        thisTranfrom.RotateAround(thisTranfrom.position + Vector3.up * 10, Vector3.up, SmoothRotationValue * 2f);
 
         // update body rotation according to movement
         bendX = RemapVertical2 * 25;
@@ -374,7 +374,7 @@ public class PlayerControl : MonoBehaviour
 
             if (Hit.gameObject.name != "Crab" && Hit.gameObject.name != "MerManSwim" && Hit.gameObject.name != "MerManIdle")
             {
-                if (Hit.transform.parent.transform.parent.name == "CurrentFish")
+                if (Hit.transform.parent.parent.name == "CurrentFish")
                 {
                     SoundManager.instance.PlayOneShot(SoundManager.Sounds.CURRENT);
                     Current.SetActive(true);
@@ -384,9 +384,9 @@ public class PlayerControl : MonoBehaviour
                 SoundManager.instance.PlayOneShot(SoundManager.Sounds.PAIN);
                 IngameUiManager.instance.player.transform.GetChild(0).GetComponent<Animator>().SetTrigger("FishAttack");
                 jetPlane.instance.ShakeCamera(0.1f);
-                Hit.transform.parent.transform.parent.GetComponent<FishScript>().wayPointMainObj.SetActive(false);
-                Hit.transform.parent.transform.parent.GetComponent<FishScript>().attackPlayer = true;
-                Hit.transform.parent.transform.parent.GetComponent<FishScript>().stopAttacking = true;
+                Hit.transform.parent.parent.GetComponent<FishScript>().wayPointMainObj.SetActive(false);
+                Hit.transform.parent.parent.GetComponent<FishScript>().attackPlayer = true;
+                Hit.transform.parent.parent.GetComponent<FishScript>().stopAttacking = true;
                 IngameUiManager.instance.fishAttack("attack");
             }
             else

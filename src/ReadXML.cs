@@ -170,7 +170,7 @@ public class ReadXML : MonoBehaviour
         {
             xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            TextAsset localXml = (TextAsset)Resources.Load("ixlador");
+            TextAsset localXml = Resources.Load<TextAsset>("ixlador");
             xmlDoc.LoadXml(localXml.text);
             Debug.Log("Loading Successful from local");
             readDataToVariables();

@@ -95,12 +95,12 @@ public class SharePopUpAnimation : MonoBehaviour
     void EnterAnimation()
     {
         InitialPosition();
-        iTween.ScaleTo(buttons[0], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", +0, "easetype", iTween.EaseType.spring));
-        iTween.ScaleTo(buttons[1], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", +0, "easetype", iTween.EaseType.spring));
-        iTween.ScaleTo(buttons[2], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", +0, "easetype", iTween.EaseType.spring));
-        iTween.ScaleTo(buttons[3], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", +0, "easetype", iTween.EaseType.spring));
-        iTween.ScaleTo(buttons[4], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", +0, "easetype", iTween.EaseType.spring));
-        iTween.ScaleTo(buttons[5], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.5, "delay", +0, "easetype", iTween.EaseType.spring));
+        iTween.ScaleTo(buttons[0], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", 0, "easetype", iTween.EaseType.spring));
+        iTween.ScaleTo(buttons[1], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", 0, "easetype", iTween.EaseType.spring));
+        iTween.ScaleTo(buttons[2], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", 0, "easetype", iTween.EaseType.spring));
+        iTween.ScaleTo(buttons[3], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", 0, "easetype", iTween.EaseType.spring));
+        iTween.ScaleTo(buttons[4], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.7, "delay", 0, "easetype", iTween.EaseType.spring));
+        iTween.ScaleTo(buttons[5], iTween.Hash("scale", new Vector3(1, 1, 1), "time", 0.5, "delay", 0, "easetype", iTween.EaseType.spring));
     }
 
     public void closeBtn() {

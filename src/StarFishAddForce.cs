@@ -10,7 +10,7 @@ public class StarFishAddForce : MonoBehaviour {
         instance = this;
         SoundManager.instance.PlayOneShot(SoundManager.Sounds.STARFISH);
         StarFishMain = GetComponent<Rigidbody>();
-        StarFishMain.AddRelativeForce((new Vector3(IngameUiManager.instance.player.transform.forward.x, 0, 1)) * 1000f);
+        StarFishMain.AddRelativeForce(new Vector3(IngameUiManager.instance.player.transform.forward.x, 0, 1) * 1000f);
         Invoke("DestroyStarFish", 5f);
        
     }

@@ -167,7 +167,7 @@ public class UpgradeScript : MonoBehaviour
                     totalCoinsText.text = PlayerPrefs.GetInt(GameManager.instance.TotalCoins).ToString();
                     // Lock key is TruckID plus the index; 0 means unlocked, and a key never
                     // written also reads 0.
-                    PlayerPrefs.SetInt(GameManager.instance.TruckID + "" + truckIndex.ToString(), 0);
+                    PlayerPrefs.SetInt(GameManager.instance.TruckID + truckIndex, 0);
                     // The truck just bought becomes the selected one.
                     PlayerPrefs.SetInt("TruckID", truckIndex);
 
@@ -209,9 +209,9 @@ public class UpgradeScript : MonoBehaviour
     void checkLocks()
     {
         // Nonzero means locked: show the price and upgradeUI[2] instead of upgradeUI[1].
-        if (PlayerPrefs.GetInt(GameManager.instance.TruckID + "" + truckIndex.ToString()) != 0)
+        if (PlayerPrefs.GetInt(GameManager.instance.TruckID + truckIndex) != 0)
         {
-            truckPriceText.text = "" + truckPrice[truckIndex].ToString();
+            truckPriceText.text = truckPrice[truckIndex].ToString();
             upgradeUI[1].SetActive(false);
             upgradeUI[2].SetActive(true);
         }
