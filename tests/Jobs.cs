@@ -1,4 +1,4 @@
-// One test a job of JOBS.md, each walked from the start as a player would.
+// One test a job, each walked from the start as a player would.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -10,7 +10,7 @@ using Xunit;
 public class Jobs : Game
 {
     [Theory, InlineData(true), InlineData(false)]
-    public void Job01_SplashStartsMenuAndResetsStoryFlags(bool promo)
+    public void SplashStartsMenuAndResetsStoryFlags(bool promo)
     {
         Server();
         PlayerPrefs.SetInt("once1", 1); PlayerPrefs.SetInt("level1", 1);
@@ -21,7 +21,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job02_CrossPromoFromServer()
+    public void CrossPromoFromServer()
     {
         Server();
         R("wait 1");
@@ -35,7 +35,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job03_MenuIntro()
+    public void MenuIntro()
     {
         R("click SplashScript StartGame false");
         PlayerPrefs.SetInt("TotalCoins", 750);
@@ -52,7 +52,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job04_MusicOnOff()
+    public void MusicOnOff()
     {
         Load("Menu");
         R("wait 0.1", "click MenuUi SwitchMusicControl");
@@ -63,7 +63,7 @@ public class Jobs : Game
 
     [Theory, InlineData("CheckArrow", 0, "arrow_ON tilt_OFF steer_Off"), InlineData("CheckTilt", 1, "arrow_OFF tilt_ON steer_Off"),
      InlineData("CheckSteer", 2, "arrow_OFF tilt_OFF steer_ON")]
-    public void Job05_Controls(string click, int control, string sprites)
+    public void Controls(string click, int control, string sprites)
     {
         Load("Menu");
         R("wait 0.1", "click MenuUi CheckSteer", "click MenuUi " + click);
@@ -73,7 +73,7 @@ public class Jobs : Game
 
     [Theory, InlineData("CheckLowQuality", 0, "low_ON medium_OFF high_OFF"), InlineData("CheckMediumQuality", 1, "low_OFF medium_ON high_OFF"),
      InlineData("CheckHighQuality", 2, "low_OFF medium_OFF high_ON")]
-    public void Job06_Quality(string click, int quality, string sprites)
+    public void Quality(string click, int quality, string sprites)
     {
         Load("Menu");
         R("wait 0.1", "click MenuUi CheckLowQuality", "click MenuUi " + click);
@@ -82,7 +82,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job07_MenuButtons()
+    public void MenuButtons()
     {
         R("click SplashScript StartGame false", "wait 3", "click MenuUi buttoClick RateMeBtn", "click MenuUi Exitbtn");
         Assert.Contains("OpenURL: https://play.google.com/store/apps/details?id=com.example.underwatergame", Log);
@@ -105,7 +105,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job08_StoryPagesShownOnce()
+    public void StoryPagesShownOnce()
     {
         Load("Menu");
         R("wait 0.1");
@@ -122,7 +122,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job09_BrowseCharacters()
+    public void BrowseCharacters()
     {
         Load("Upgrade");
         R("wait 0.1");
@@ -138,7 +138,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job10_BuyCharacterWithCoins()
+    public void BuyCharacterWithCoins()
     {
         Load("Upgrade");
         R("wait 0.1", "click UpgradeScript GoToDownload", "click UpgradeScript onButtonClick rightArrow", "click UpgradeScript onButtonClick buyBtn");
@@ -158,7 +158,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job11_UpgradeNavigation()
+    public void UpgradeNavigation()
     {
         Server();
         ToUpgrade();
@@ -180,7 +180,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job12_RewardsPopup()
+    public void RewardsPopup()
     {
         Load("Upgrade");
         R("wait 0.1", "click RewardsBtn Click");
@@ -199,7 +199,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job13_StoreDeclinedThenPaid()
+    public void StoreDeclinedThenPaid()
     {
         Load("LevelSelection");
         R("wait 0.1", "click Purchaser BuyNoads", "click Purchaser BuyUnlockAll");
@@ -215,7 +215,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job14_LevelSelection()
+    public void LevelSelection()
     {
         ToUpgrade();
         PlayerPrefs.SetInt("TotalCoins", 321);
@@ -238,7 +238,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job15_LoadingLoadsChosenLevel()
+    public void LoadingLoadsChosenLevel()
     {
         ToLevels();
         R("click LevelSelectionScript ProcessLevel 3", "click LevelSelectionScript buttoClick nextBtn", "wait 1.1");
@@ -253,7 +253,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job16_LevelStart()
+    public void LevelStart()
     {
         ToLevels();
         R("click LevelSelectionScript ProcessLevel 1", "click LevelSelectionScript buttoClick nextBtn", "wait 5");
@@ -275,7 +275,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job17_Swimming()
+    public void Swimming()
     {
         Play();
         var p = O("Player").transform;
@@ -299,7 +299,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job18_SpeedBoostWithReload()
+    public void SpeedBoostWithReload()
     {
         Play();
         R("click IngameUiManager increaseSwimSpeed", "wait 5.2");
@@ -315,7 +315,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job19_Oxygen()
+    public void Oxygen()
     {
         Play();
         R("wait 1.1");
@@ -334,7 +334,7 @@ public class Jobs : Game
     [Theory, InlineData("IronBall", 0.3f), InlineData("SuddenIronBall", 0.3f), InlineData("Spike", 0.1f), InlineData("Whale", 0.3f),
      InlineData("Rod2", 0.2f), InlineData("Stone1", 0.3f), InlineData("Fountain1", 0.2f), InlineData("IceStack", 0.2f), InlineData("Octopus", 0.2f),
      InlineData("Trediant", 0.2f)]
-    public void Job20_Hazards(string hazard, float loss)
+    public void Hazards(string hazard, float loss)
     {
         Play();
         R("enter Player " + hazard);
@@ -344,7 +344,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job21_FishAttack()
+    public void FishAttack()
     {
         Play();
         var fish = O("Fish").transform;
@@ -366,7 +366,7 @@ public class Jobs : Game
 
     [Theory, InlineData("Food"), InlineData("MapTresureBox"), InlineData("StarFish"), InlineData("FlashLight"), InlineData("HalfMap"), InlineData("Gun"),
      InlineData("Gold"), InlineData("BigOxygenTank")]
-    public void Job22_LevelGoalCompletesLevel(string goal)
+    public void LevelGoalCompletesLevel(string goal)
     {
         Play();
         R("enter Player " + goal);
@@ -380,7 +380,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job23_FoodAndKey()
+    public void FoodAndKey()
     {
         Play();
         R("enter Player Key", "click IngameUiManager OnButtonClick FoodBtnPressed");
@@ -400,7 +400,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job24_Gears()
+    public void Gears()
     {
         Play();
         R("enter Player Gear1");
@@ -414,7 +414,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job25_Flashlight()
+    public void Flashlight()
     {
         Play();
         string lights = "FlashLightOn FlashLightOff FlashLight";
@@ -436,7 +436,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job26_TutorialPopups()
+    public void TutorialPopups()
     {
         Play();
         R("enter Player TiltPopUp");
@@ -458,7 +458,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job27_Notifications()
+    public void Notifications()
     {
         Play();
         R("wait 5.1", "enter NotificationHandler Player");
@@ -474,7 +474,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job28_Pause()
+    public void Pause()
     {
         Play();
         R("click IngameUiManager OnButtonClick PauseBtn");
@@ -490,7 +490,7 @@ public class Jobs : Game
     }
 
     [Theory, InlineData(true), InlineData(false)]
-    public void Job29_OutOfOxygen(bool revive)
+    public void OutOfOxygen(bool revive)
     {
         Play();
         R("enter Player Oxygen", "wait 52.5");
@@ -513,7 +513,7 @@ public class Jobs : Game
     }
 
     [Theory, InlineData("RetryBtn", "level1"), InlineData("HomeBtn", "Menu"), InlineData("NextBtn", "Upgrade")]
-    public void Job30_EndOfLevelButtons(string button, string scene)
+    public void EndOfLevelButtons(string button, string scene)
     {
         Play(2);
         R("enter Player Gold", "wait 8", "click IngameUiManager OnButtonClick " + button);
@@ -521,7 +521,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job31_MermanFight()
+    public void MermanFight()
     {
         Play();
         var mer = O("MerMan").transform;
@@ -542,7 +542,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job32_Traps()
+    public void Traps()
     {
         Play();
         R("exit Player StonCollider2", "wait 1");
@@ -559,7 +559,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job33_TargetPointer()
+    public void TargetPointer()
     {
         Play();
         var ptr = O("PointerScript").transform;
@@ -569,7 +569,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job34_Effects()
+    public void Effects()
     {
         Load("Upgrade");
         R("wait 0.1");
@@ -589,7 +589,7 @@ public class Jobs : Game
     }
 
     [Fact]
-    public void Job35_Sounds()
+    public void Sounds()
     {
         var sm = SoundManager.instance;
         var src = typeof(SoundManager).GetFields().Where(f => f.FieldType == typeof(AudioSource)).Select(f => (AudioSource)f.GetValue(sm)).ToArray();
@@ -605,7 +605,7 @@ public class Jobs : Game
     }
 
     [Theory, InlineData(0), InlineData(1)]
-    public void Job36_Ads(int noAds)
+    public void Ads(int noAds)
     {
         Play();
         Assert.Contains("AdMob: banner shown at the bottom", Log);

@@ -1,4 +1,4 @@
-// The rules and branches the jobs rest on (issue 7), related cases grouped.
+// The rules and branches the jobs rest on, related cases grouped.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
